@@ -39,8 +39,6 @@ public class Obj : MonoBehaviour
             return;
         }
 
-        transform.position = cam.position + cam.forward * 1.5f;
-
         if (CnInputManager.GetButton("Throw"))
         {
             throwForceSAVED += 1000 * Time.deltaTime;
@@ -51,6 +49,9 @@ public class Obj : MonoBehaviour
             carried = false;
             throwded = true;
             GetComponent<Rigidbody>().AddForce(cam.forward * throwForceSAVED);
+            return;
         }
+
+        transform.position = cam.position + cam.forward * 1.5f;
     }
 }
