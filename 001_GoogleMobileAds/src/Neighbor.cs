@@ -100,8 +100,8 @@ public class Neighbor : MonoBehaviour {
         stoppedFollow = false;
         neighborMOD = modes.IDLE;
 
-        // Refreshing the agent and the cameras after half a second lets objects that were enabled
-        // later be picked up. It also re-arms the chase sounds.
+        // Refreshing the agent, the cameras and the traps after half a second lets objects that were
+        // enabled or spawned later be picked up. It also re-arms the chase sounds.
         Invoke("GetNavMesh", 0.5f);
         
         stucked = false;
@@ -154,6 +154,7 @@ public class Neighbor : MonoBehaviour {
     {
         navMesh = GetComponent<NavMeshAgent>();
         secretcams = FindObjectsOfType<SecretCam>();
+        traps = FindObjectsOfType<Trap>();
         neighborSounds = true;
     }
      void Update ()

@@ -139,6 +139,7 @@ public class WinstonNeighbor : MonoBehaviour
     void GetNavMesh()
     {
         navMesh = GetComponent<UnityEngine.AI.NavMeshAgent>();
+        traps = FindObjectsOfType<Trap>();
         neighborSounds = true;
     }
     void Update()

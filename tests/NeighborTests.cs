@@ -1,0 +1,263 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.AI;
+using UnityEngine.UI;
+using UnityStandardAssets.Characters.FirstPerson;
+using Xunit;
+
+public class NeighborTests : Play
+{
+    static Neighbor N => Scenes.neighbor;
+    static GameObject P => Scenes.player;
+    static Animator Anim => N.GetComponent<Animator>();
+
+    static void Near(float dz) => P.transform.position = N.transform.position + new Vector3(0, 0, dz);
+
+    static T Hideout<T>() where T : Component, new()
+    {
+        GameObject g = Scenes.Make(typeof(T).Name, new Vector3(0, 1, 9));
+        Scenes.Box(g, new Vector3(2, 2, 2), true);
+        Near(7);
+        Frames(0.02f);
+        Assert.Equal(Neighbor.modes.FOLLOW, N.neighborMOD);
+        return Scenes.Add<T>(g);
+    }
+
+    static Animator Door(float z, bool locked)
+    {
+        GameObject door = Scenes.Make("Door", new Vector3(0, 1, z));
+        Scenes.Add<DoorStandard>(door).Lockeded = locked;
+        GameObject leaf = Scenes.Make("Leaf", door.transform.position, "Door");
+        leaf.transform.parent = door.transform;
+        Scenes.Box(leaf, new Vector3(2, 2, 0.2f));
+        Scenes.Add<NeighborRay>(N.gameObject);
+        return Scenes.Add<Animator>(door);
+    }
+
+    static void Throw(float force)
+    {
+        GameObject rock = Scenes.Make("Rock", N.transform.position + new Vector3(0, 0, 1.5f));
+        Scenes.Box(rock, Vector3.one);
+        Scenes.Add<Rigidbody>(rock).velocity = new Vector3(0, 0, -10);
+        Obj obj = Scenes.Add<Obj>(rock);
+        obj.throwded = true;
+        obj.throwForceSAVED = force;
+    }
+
+    [Fact]
+    public void NeighbourPatrolsThenChasesAndCatchesThePlayer()
+    {
+        Scenes.MainScene();
+        P.transform.position = new Vector3(60, 1, 0);
+        Frames(9.2f);
+        Vector3 stop = N.transform.position;
+        Frames(2.8f);
+        Assert.Equal(stop, N.transform.position);
+        Frames(0.5f);
+        Assert.True(N.transform.position.z > stop.z);
+
+        Near(9);
+        Frames(0.1f);
+        Assert.Equal(Neighbor.modes.FOLLOW, N.neighborMOD);
+        Assert.Equal(7, N.speed);
+        Frames(0.5f);
+        AudioSource music = AudioManager.Instance.audioSource;
+        Assert.True(music.isPlaying && music.loop && music.clip.name == "chaseSound");
+        Frames(0.5f);
+        Assert.Equal(1, PlayerPrefs.GetInt("neighborCaughtTimer"));
+        Assert.Contains("attack", Anim.triggers);
+    }
+
+    static WinstonNeighbor Winston(Vector3 at)
+    {
+        GameObject body = Scenes.Make("Winston", at);
+        Scenes.Add<Animator>(body);
+        Scenes.Add<NavMeshAgent>(body);
+        WinstonNeighbor w = Scenes.Add<WinstonNeighbor>(body);
+        w.player = P;
+        w.homePoint = N.homePoint;
+        w.patrolPoint = N.patrolPoint;
+        return w;
+    }
+
+    [Fact]
+    public void WinstonChasesAndCatchesThePlayerAndTakesItsControl()
+    {
+        Scenes.MainScene();
+        WinstonNeighbor w = Winston(new Vector3(60, 1, -8));
+        Animator anim = w.GetComponent<Animator>();
+        P.transform.position = new Vector3(60, 1, 0);
+        Frames(0.1f);
+        Assert.Equal(WinstonNeighbor.modes.FOLLOW, w.neighborMOD);
+        Assert.Equal(7, w.speed);
+        Frames(1.2f);
+        Assert.Contains(anim.triggers, t => t == "attack" || t == "attack2");
+        Assert.False(P.GetComponent<FirstPersonController>().enabled);
+        Assert.Equal(1, PlayerPrefs.GetInt("neighborCaughtTimer"));
+    }
+
+    [Fact]
+    public void FootstepsPaceWithWalkingAndRunning()
+    {
+        Scenes.MainScene();
+        NeighborFootStep steps = Scenes.Fill(Scenes.Add<NeighborFootStep>(N.gameObject));
+        steps.audioSource = Scenes.Add<AudioSource>(N.gameObject);
+        Near(8);
+        Frames(0.02f);
+        P.transform.position = new Vector3(15, 1, 15);
+        float[] times = new float[4];
+        for (int i = 0; i < 4; i++)
+        {
+            while (AudioSource.played.Count(c => c.name.StartsWith("foot")) <= i && Time.time < 3) Frames(0.02f);
+            times[i] = Time.time;
+        }
+        Assert.Equal(new[] { "foot1", "foot2", "foot1", "foot2" }, AudioSource.played.Where(c => c.name.StartsWith("foot")).Select(c => c.name));
+        Assert.Equal(1, times[1] - times[0], 3);
+        Assert.Equal(0.4f, times[3] - times[2], 3);
+    }
+
+    [Fact]
+    public void NeighbourOpensAnUnlockedDoorAhead()
+    {
+        Scenes.MainScene();
+        Animator door = Door(1, false);
+        Frames(0.1f);
+        Assert.True(door.GetBool("openDoor"));
+    }
+
+    [Fact]
+    public void LockedDoorStaysShut()
+    {
+        Scenes.MainScene();
+        Animator door = Door(1, true);
+        Frames(0.1f);
+        Assert.False(door.GetBool("openDoor"));
+    }
+
+    [Fact]
+    public void PlayerInACupboardIsFetchedAndTheRoundRestarts()
+    {
+        Scenes.MainScene();
+        Cupboard cupboard = Hideout<Cupboard>();
+        cupboard.neighborWaitPoint = Scenes.Make("WaitPoint", new Vector3(0, 1, 7)).transform;
+        P.transform.position = new Vector3(0, 1, 8.5f);
+        for (int i = 0; i < 200 && !Anim.triggers.Contains("catch"); i++) Frames(0.02f);
+        Assert.True(Vector3.Distance(cupboard.neighborWaitPoint.position, N.transform.position) < 0.5f);
+        Assert.Contains("catch", Anim.triggers);
+        Frames(0.96f);
+        Assert.Equal(8.5f, P.transform.position.z);
+        Frames(0.04f);
+        Assert.Equal(N.homePoint.transform.position, P.transform.position);
+        Assert.True(N.neighborMOD == Neighbor.modes.IDLE && !N.cathed && !N.CupboardCatch);
+    }
+
+    [Fact]
+    public void WinstonLeavesAHiddenPlayerToTheChasingNeighbour()
+    {
+        Scenes.MainScene();
+        WinstonNeighbor w = Winston(new Vector3(0, 1, -1));
+        Cupboard cupboard = Hideout<Cupboard>();
+        cupboard.neighborWaitPoint = Scenes.Make("WaitPoint", new Vector3(0, 1, 7)).transform;
+        P.transform.position = new Vector3(0, 1, 8.5f);
+        Frames(1);
+        Assert.True(N.CupboardCatch);
+        Assert.False(w.CupboardCatch);
+        Assert.Equal(WinstonNeighbor.modes.FOLLOW, w.neighborMOD);
+    }
+
+    [Fact]
+    public void PlayerUnderABedIsCaughtAfterThreeAndAHalfSeconds()
+    {
+        Scenes.MainScene();
+        Bed bed = Hideout<Bed>();
+        bed.neighborWaitPos = Scenes.Make("WaitPos", new Vector3(0, 1, 7)).transform;
+        P.transform.position = new Vector3(0, 1, 8.5f);
+        Frames(3.5f);
+        Assert.DoesNotContain("catch2", Anim.triggers);
+        Frames(0.06f);
+        Assert.Contains("catch2", Anim.triggers);
+        Frames(1);
+        Assert.Equal(N.homePoint.transform.position, P.transform.position);
+    }
+
+    [Fact]
+    public void ChaseEndsWhenThePlayerNearsHome()
+    {
+        Scenes.MainScene();
+        Near(8);
+        Frames(0.6f);
+        Assert.True(AudioManager.Instance.audioSource.isPlaying);
+        P.transform.position = new Vector3(0, 1, -45);
+        Frames(0.06f);
+        Assert.Equal(Neighbor.modes.IDLE, N.neighborMOD);
+        Assert.False(AudioManager.Instance.audioSource.isPlaying);
+    }
+
+    [Fact]
+    public void ThrownObjectsStaggerOrKnockDownTheNeighbour()
+    {
+        Scenes.MainScene();
+        P.transform.position = new Vector3(60, 1, 0);
+        Frames(0.1f);
+        Throw(1200);
+        Frames(0.1f);
+        Assert.Contains("hit", Anim.triggers);
+        Frames(1.1f);
+        Assert.Equal(Neighbor.modes.IDLE, N.neighborMOD);
+        Frames(0.2f);
+        Assert.Equal(Neighbor.modes.FOLLOW, N.neighborMOD);
+
+        Throw(1201);
+        Frames(0.1f);
+        Assert.Contains("hitfall", Anim.triggers);
+        Vector3 down = N.transform.position;
+        Frames(2.8f);
+        Assert.Equal(Neighbor.modes.FALL, N.neighborMOD);
+        Assert.Equal(down, N.transform.position);
+        Frames(0.2f);
+        Assert.Contains("wake", Anim.triggers);
+        Assert.Equal(7, N.speed);
+    }
+
+    [Fact]
+    public void WorkingTrapHoldsTheNeighbourForFiveSeconds()
+    {
+        Scenes.MainScene();
+        P.transform.position = new Vector3(60, 1, 0);
+        Frames(0.1f);
+        GameObject g = Scenes.Make("Trap", new Vector3(0, 1, -4));
+        Scenes.Add<Animator>(g);
+        Scenes.Box(g, Vector3.one, true);
+        Scenes.Box(g, Vector3.one);
+        Scenes.Add<Obj>(g);
+        Trap trap = Scenes.Add<Trap>(g);
+        Scenes.Add<Image>(Scenes.Make("PressImage", Vector3.zero, "pressImage"));
+        while (N.neighborMOD != Neighbor.modes.STUCK && Time.time < 3) Frames(0.02f);
+        Assert.Equal(Neighbor.modes.STUCK, N.neighborMOD);
+        Assert.InRange(Vector3.Distance(g.transform.position, N.transform.position), 0.9f, 1);
+        Assert.False(trap.work);
+        Frames(0.02f);
+        Vector3 held = N.transform.position;
+        Frames(4.9f);
+        Assert.Equal(held, N.transform.position);
+        Assert.Equal(0, N.GetComponent<NavMeshAgent>().speed);
+        Frames(0.2f);
+        Assert.NotEqual(held, N.transform.position);
+    }
+
+    [Fact]
+    public void SecretCameraThatSeesThePlayerStartsAChase()
+    {
+        Scenes.MainScene();
+        GameObject cam = Scenes.Make("SecretCam", new Vector3(60, 1, 40));
+        Scenes.Box(cam, new Vector3(2, 2, 2), true);
+        Scenes.Add<Animator>(cam);
+        Scenes.Add<SecretCam>(cam);
+        P.transform.position = new Vector3(60, 1, 0);
+        Frames(1);
+        Assert.Equal(Neighbor.modes.IDLE, N.neighborMOD);
+        P.transform.position = cam.transform.position;
+        Frames(0.04f);
+        Assert.Equal(Neighbor.modes.FOLLOW, N.neighborMOD);
+    }
+}
