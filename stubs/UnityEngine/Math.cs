@@ -6,7 +6,6 @@ namespace UnityEngine
     public struct Vector2
     {
         public float x, y;
-        public Vector2(float x, float y) { this.x = x; this.y = y; }
     }
 
     public struct Vector3
@@ -41,8 +40,6 @@ namespace UnityEngine
                 Mathf.SmoothDamp(current.y, target.y, ref velocity.y, smoothTime),
                 Mathf.SmoothDamp(current.z, target.z, ref velocity.z, smoothTime));
         }
-
-        public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }
 
     public struct Quaternion

@@ -60,7 +60,6 @@ namespace UnityEngine
 
         public static void InitState(int seed) => random = new System.Random(seed);
         public static int Range(int min, int max) => max <= min ? min : random.Next(min, max);
-        public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
         public static float value => (float)random.NextDouble();
     }
 
@@ -115,7 +114,6 @@ namespace UnityEngine
         public void SetBool(string name, bool value) => values[name] = value;
         public void SetFloat(string name, float value) => values[name] = value;
         public bool GetBool(string name) => values.TryGetValue(name, out object v) && (bool)v;
-        public float GetFloat(string name) => values.TryGetValue(name, out object v) ? (float)v : 0;
     }
 
     public class AudioClip : Object
