@@ -117,21 +117,15 @@ public class NeighborTests : Play
     }
 
     [Fact]
-    public void NeighbourOpensAnUnlockedDoorAhead()
-    {
-        Scenes.MainScene();
-        Animator door = Door(1, false);
-        Frames(0.1f);
-        Assert.True(door.GetBool("openDoor"));
-    }
-
-    [Fact]
-    public void LockedDoorStaysShut()
+    public void NeighbourOpensAnUnlockedDoorAheadButNotALockedOne()
     {
         Scenes.MainScene();
         Animator door = Door(1, true);
         Frames(0.1f);
         Assert.False(door.GetBool("openDoor"));
+        door.GetComponent<DoorStandard>().Lockeded = false;
+        Frames(0.02f);
+        Assert.True(door.GetBool("openDoor"));
     }
 
     [Fact]
