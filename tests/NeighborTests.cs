@@ -23,6 +23,14 @@ public class NeighborTests : Play
         return Scenes.Add<T>(g);
     }
 
+    static Cupboard HiddenInCupboard()
+    {
+        Cupboard cupboard = Hideout<Cupboard>();
+        cupboard.neighborWaitPoint = Scenes.Make("WaitPoint", new Vector3(0, 1, 7)).transform;
+        P.transform.position = new Vector3(0, 1, 8.5f);
+        return cupboard;
+    }
+
     static Animator Door(float z, bool locked)
     {
         GameObject door = Scenes.Make("Door", new Vector3(0, 1, z));
@@ -132,9 +140,7 @@ public class NeighborTests : Play
     public void PlayerInACupboardIsFetchedAndTheRoundRestarts()
     {
         Scenes.MainScene();
-        Cupboard cupboard = Hideout<Cupboard>();
-        cupboard.neighborWaitPoint = Scenes.Make("WaitPoint", new Vector3(0, 1, 7)).transform;
-        P.transform.position = new Vector3(0, 1, 8.5f);
+        Cupboard cupboard = HiddenInCupboard();
         for (int i = 0; i < 200 && !Anim.triggers.Contains("catch"); i++) Frames(0.02f);
         Assert.True(Vector3.Distance(cupboard.neighborWaitPoint.position, N.transform.position) < 0.5f);
         Assert.Contains("catch", Anim.triggers);
@@ -150,9 +156,7 @@ public class NeighborTests : Play
     {
         Scenes.MainScene();
         WinstonNeighbor w = Winston(new Vector3(0, 1, -1));
-        Cupboard cupboard = Hideout<Cupboard>();
-        cupboard.neighborWaitPoint = Scenes.Make("WaitPoint", new Vector3(0, 1, 7)).transform;
-        P.transform.position = new Vector3(0, 1, 8.5f);
+        HiddenInCupboard();
         Frames(1);
         Assert.True(N.CupboardCatch);
         Assert.False(w.CupboardCatch);
