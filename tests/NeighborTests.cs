@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.AI;
+using UnityEngine.PlayerLoop;
 using UnityEngine.UI;
 using UnityStandardAssets.Characters.FirstPerson;
 using Xunit;
@@ -42,14 +43,20 @@ public class NeighborTests : Play
         return Scenes.Add<Animator>(door);
     }
 
-    static void Throw(float force)
+    /// <summary>From 14 behind the neighbour, picks up a rock 2 ahead, holds Throw, lets go and waits for the hit.</summary>
+    static void Throw(float hold)
     {
-        GameObject rock = Scenes.Make("Rock", N.transform.position + new Vector3(0, 0, 1.5f));
-        Scenes.Box(rock, Vector3.one);
-        Scenes.Add<Rigidbody>(rock).velocity = new Vector3(0, 0, -10);
-        Obj obj = Scenes.Add<Obj>(rock);
-        obj.throwded = true;
-        obj.throwForceSAVED = force;
+        Scenes.MainScene();
+        Near(-14);
+        GameObject rock = Scenes.Make("Rock", P.transform.position + new Vector3(0, 0.8f, 2));
+        Scenes.Box(rock, new Vector3(0.5f, 0.5f, 0.5f));
+        Scenes.Add<Rigidbody>(rock);
+        Scenes.Add<Obj>(rock);
+        Press("Interact");
+        Input.SetButton("Throw", true);
+        Frames(hold);
+        Input.SetButton("Throw", false);
+        while (!Anim.triggers.Any(t => t.StartsWith("hit")) && Time.time < 3) Frames(0.02f);
     }
 
     [Fact]
@@ -194,19 +201,15 @@ public class NeighborTests : Play
     [Fact]
     public void ThrownObjectsStaggerOrKnockDownTheNeighbour()
     {
-        Scenes.MainScene();
-        P.transform.position = new Vector3(60, 1, 0);
-        Frames(0.1f);
-        Throw(1200);
-        Frames(0.1f);
+        Throw(0.5f);
         Assert.Contains("hit", Anim.triggers);
-        Frames(1.1f);
+        Frames(1.2f);
         Assert.Equal(Neighbor.modes.IDLE, N.neighborMOD);
         Frames(0.2f);
         Assert.Equal(Neighbor.modes.FOLLOW, N.neighborMOD);
 
-        Throw(1201);
-        Frames(0.1f);
+        Host.Reset();
+        Throw(1.4f);
         Assert.Contains("hitfall", Anim.triggers);
         Vector3 down = N.transform.position;
         Frames(2.8f);

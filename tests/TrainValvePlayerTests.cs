@@ -216,7 +216,7 @@ public class TrainValvePlayerTests : Play
         Input.SetButton("Throw", false);
         Host.Step();
         Assert.True(obj.throwded);
-        Assert.Equal(0, Vector3.Distance(cam.forward * obj.throwForceSAVED, body.velocity), 2);
+        Assert.Equal(0, Vector3.Distance(cam.forward * obj.throwForceSAVED * 0.02f, body.velocity), 2);
         Host.Step();
         Assert.Equal("", obj.movingObj);
     }

@@ -66,7 +66,8 @@ namespace UnityEngine
             set => spin = value.magnitude > maxAngularVelocity ? value.normalized * maxAngularVelocity : value;
         }
 
-        public void AddForce(Vector3 force) => velocity += force;
+        /// <summary>The default force mode: force over one 0.02 s physics step on a body of mass 1.</summary>
+        public void AddForce(Vector3 force) => velocity += force * 0.02f;
     }
 
     public class Collision
