@@ -112,6 +112,14 @@ public class WheelsTests : Play
         Frames(1);
         Assert.Equal(100, body.angularVelocity.x, 3);
         Assert.Equal(98, propWheel.speed, 3);
+
+        Input.SetKey(KeyCode.UpArrow, false);
+        Input.SetKey(KeyCode.DownArrow, true);
+        while (body.angularVelocity.x > 0 && Time.time < 3) Frames(0.02f);
+        Assert.Equal(0, body.angularVelocity.x);
+        Input.SetKey(KeyCode.DownArrow, false);
+        Frames(0.1f);
+        Assert.Equal(0, body.angularVelocity.x);
     }
 
     [Fact]

@@ -26,12 +26,10 @@ public class SpinInput_Propeller : MonoBehaviour
 
     public void Brake()
     {
-        // The speed field resets to zero only once the body's X angular velocity is already
-        // negative.
         speed -= Time.deltaTime * 150f;
 
         // Clamp speed
-        if (rb.angularVelocity.x < 0)
+        if (speed < 0)
             speed = 0;
 
         ApplySpeed();
