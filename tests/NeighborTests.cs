@@ -18,10 +18,11 @@ public class NeighborTests : Play
     {
         GameObject g = Scenes.Make(typeof(T).Name, new Vector3(0, 1, 9));
         Scenes.Box(g, new Vector3(2, 2, 2), true);
+        T hideout = Scenes.Add<T>(g);
         Near(7);
         Frames(0.02f);
         Assert.Equal(Neighbor.modes.FOLLOW, N.neighborMOD);
-        return Scenes.Add<T>(g);
+        return hideout;
     }
 
     static Cupboard HiddenInCupboard()
@@ -150,12 +151,21 @@ public class NeighborTests : Play
         Cupboard cupboard = HiddenInCupboard();
         for (int i = 0; i < 200 && !Anim.triggers.Contains("catch"); i++) Frames(0.02f);
         Assert.True(Vector3.Distance(cupboard.neighborWaitPoint.position, N.transform.position) < 0.5f);
+        Assert.Equal(1, N.transform.forward.z, 3);
         Assert.Contains("catch", Anim.triggers);
         Frames(0.96f);
         Assert.Equal(8.5f, P.transform.position.z);
         Frames(0.04f);
         Assert.Equal(N.homePoint.transform.position, P.transform.position);
-        Assert.True(N.neighborMOD == Neighbor.modes.IDLE && !N.cathed && !N.CupboardCatch);
+        Assert.True(N.neighborMOD == Neighbor.modes.IDLE && !N.CupboardCatch);
+
+        // Catches open again only 4 s after the restart.
+        Near(-2);
+        Frames(3.9f);
+        Assert.DoesNotContain("attack", Anim.triggers);
+        Assert.Equal(0, PlayerPrefs.GetInt("neighborCaughtTimer"));
+        Frames(2);
+        Assert.Contains("attack", Anim.triggers);
     }
 
     [Fact]
@@ -226,13 +236,8 @@ public class NeighborTests : Play
         Scenes.MainScene();
         P.transform.position = new Vector3(60, 1, 0);
         Frames(0.1f);
-        GameObject g = Scenes.Make("Trap", new Vector3(0, 1, -4));
-        Scenes.Add<Animator>(g);
-        Scenes.Box(g, Vector3.one, true);
-        Scenes.Box(g, Vector3.one);
-        Scenes.Add<Obj>(g);
-        Trap trap = Scenes.Add<Trap>(g);
-        Scenes.Add<Image>(Scenes.Make("PressImage", Vector3.zero, "pressImage"));
+        Trap trap = SetTrap(new Vector3(0, 1, -4));
+        GameObject g = trap.gameObject;
         while (N.neighborMOD != Neighbor.modes.STUCK && Time.time < 3) Frames(0.02f);
         Assert.Equal(Neighbor.modes.STUCK, N.neighborMOD);
         Assert.InRange(Vector3.Distance(g.transform.position, N.transform.position), 0.9f, 1);
@@ -244,6 +249,41 @@ public class NeighborTests : Play
         Assert.Equal(0, N.GetComponent<NavMeshAgent>().speed);
         Frames(0.2f);
         Assert.NotEqual(held, N.transform.position);
+    }
+
+    static Trap SetTrap(Vector3 at)
+    {
+        GameObject g = Scenes.Make("Trap", at);
+        Scenes.Add<Animator>(g);
+        Scenes.Box(g, Vector3.one, true);
+        Scenes.Box(g, Vector3.one);
+        Scenes.Add<Obj>(g);
+        Scenes.Add<Image>(Scenes.Make("PressImage", Vector3.zero, "pressImage"));
+        return Scenes.Add<Trap>(g);
+    }
+
+    /// <summary>Sets a trap 4 ahead of a neighbour that is chasing the player 9 ahead.</summary>
+    static void TrapMidChase(Transform neighbour)
+    {
+        P.transform.position = neighbour.position + new Vector3(0, 0, -9);
+        Trap trap = SetTrap(neighbour.position + new Vector3(0, 0, -4));
+        do Frames(0.02f); while (trap.work && Time.time < 3);
+    }
+
+    [Fact]
+    public void TrapsHoldBothNeighboursMidChase()
+    {
+        Scenes.MainScene();
+        TrapMidChase(N.transform);
+        Assert.Equal(Neighbor.modes.STUCK, N.neighborMOD);
+
+        Host.Reset();
+        Scenes.MainScene();
+        N.gameObject.SetActive(false);
+        WinstonNeighbor w = Winston(new Vector3(0, 1, 0));
+        w.gameObject.tag = "Neighbor";
+        TrapMidChase(w.transform);
+        Assert.Equal(WinstonNeighbor.modes.STUCK, w.neighborMOD);
     }
 
     [Fact]

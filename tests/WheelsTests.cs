@@ -98,7 +98,7 @@ public class WheelsTests : Play
         SpinWheel propWheel = Add<SpinWheel>(propeller);
         Add<SpinInput_Propeller>(propeller);
         SpinWheel tourb = Add<SpinWheel>(Make("Tourbillon", Vector3.zero));
-        Add<SpinInput_Tourbillon>(tourb.gameObject).tourb = tourb;
+        Add<SpinInput_Tourbillon>(Make("TourbillonInput", Vector3.zero)).tourb = tourb;
         Transform whell = Add<Whell>(Make("Whell", Vector3.zero)).transform;
 
         Host.Step();
@@ -178,14 +178,20 @@ public class WheelsTests : Play
         GameObject model = Host.Prefab("Sport");
         string[] parts = { "Rim", "Spokes", "SpokesSpin", "RimCenter" };
         foreach (string part in parts) Part(part, model.transform, part);
+        model.transform.Find("SpokesSpin").GetComponent<Renderer>().material.color = new Color(0.1f, 0.2f, 0.3f);
+        effect.standardShader = true;
         var sport = new SwapWheels.SwapWheel("Sport") { wheel = model, config = new TextAsset("cfg"), matRim = new Material("r"), matSpokes = new Material("s"), matSpokesSpin = new Material("ss"), matTyre = new Material("t"), matTread = new Material("tr"), matBrakeDisk = new Material("b") };
         swap.wheels = new List<SwapWheels.SwapWheel> { new SwapWheels.SwapWheel("Classic") { wheel = Host.Prefab("Classic") }, sport };
 
-        Input.mousePosition = new Vector3(50, 440, 0);
-        Input.SetMouseButton(0, true);
-        Host.Step();
-        Input.SetMouseButton(0, false);
-        Host.Step();
+        void Click(float y)
+        {
+            Input.mousePosition = new Vector3(50, y, 0);
+            Input.SetMouseButton(0, true);
+            Host.Step();
+            Input.SetMouseButton(0, false);
+            Host.Step();
+        }
+        Click(440);
 
         for (int i = 0; i < 2; i++)
         {
@@ -196,6 +202,7 @@ public class WheelsTests : Play
             Assert.Same(spin, input.wheels[i]);
             Assert.Same(spin, effect.wheels[i]);
             Assert.Equal(System.Array.ConvertAll(parts, p => wheel.Find(p).GetComponent<Renderer>()), new[] { spin.rim, spin.spokes, spin.spokesSpin, spin.rimCenter });
+            Assert.Equal(new Color(0.1f, 0.2f, 0.3f, 0), spin.spokesSpin.sharedMaterial.color);
         }
         Assert.All(oldMaterials, m => Assert.False(m));
         Assert.Equal(new[] { sport.matRim, sport.matSpokes, sport.matSpokesSpin, sport.matTyre, sport.matTread, sport.matBrakeDisk },
@@ -204,6 +211,15 @@ public class WheelsTests : Play
         Assert.False(effect.enabled);
         swap.ApplyChanges();
         Assert.True(effect.enabled);
+
+        // A model with none of the optional parts swaps in as well.
+        Click(410);
+        for (int i = 0; i < 2; i++)
+        {
+            SpinWheel spin = ((Transform)Assert.Single(swap.parents[i])).GetComponent<SpinWheel>();
+            Assert.Same(spin, input.wheels[i]);
+            Assert.Same(spin, effect.wheels[i]);
+        }
     }
 
     [Fact]

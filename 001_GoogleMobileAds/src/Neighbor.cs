@@ -117,7 +117,7 @@ public class Neighbor : MonoBehaviour {
         cupboards = FindObjectsOfType<Cupboard>();
         beds = FindObjectsOfType<Bed>();
         secretcams = FindObjectsOfType<SecretCam>();
-        endGame = CupboardCatch = bedCatch = cathed = false;
+        endGame = CupboardCatch = bedCatch = false;
         
         timer = 0;
         randCount = Random.Range(0, patrolPoint.Length);
@@ -133,7 +133,8 @@ public class Neighbor : MonoBehaviour {
 
         Invoke("GetNavMesh", 0.5f);
         
-        catchAnim = true;
+        catchAnim = false;
+        cathed = true;
 
         Invoke("CatchOpener", 4);
         
@@ -196,9 +197,9 @@ public class Neighbor : MonoBehaviour {
         playerDistance = Vector3.Distance(player.transform.position, transform.position);
         playerHomeDistance = Vector3.Distance(homePoint.transform.position, player.transform.position);
 
-        // Starts a chase within 10 units, unless the neighbour is stunned, the player is home or
-        // inside a cupboard, or the game is already over.
-        if (playerDistance < 10 && !hitted && !playeratHome && !player.GetComponent<FpsRaycast>().playerInside &&
+        // Starts a chase within 10 units, unless the neighbour is stunned or trapped, the player is
+        // home or inside a cupboard, or the game is already over.
+        if (playerDistance < 10 && neighborMOD != modes.STUCK && !hitted && !playeratHome && !player.GetComponent<FpsRaycast>().playerInside &&
             !cathed && !endGame)
         {
             neighborMOD = modes.FOLLOW;
@@ -247,7 +248,7 @@ public class Neighbor : MonoBehaviour {
             {
                 if (cupboardIndex.safe)
                 {
-                    Vector3 a = new Vector3(transform.rotation.x, player.transform.rotation.y, transform.rotation.z);
+                    Vector3 a = new Vector3(player.transform.position.x, transform.position.y, player.transform.position.z);
                     transform.LookAt(a);
                     print("BEN DOĞRU NOKTAYA YÜRÜYORUM");
                     navMesh.destination = cupboardIndex.neighborWaitPoint.position;
@@ -291,10 +292,10 @@ public class Neighbor : MonoBehaviour {
         }
 
         // Any secret camera that sees the player forces a chase, overriding every give-up rule
-        // checked above it in the same frame.
+        // checked above it in the same frame, but not a trap that has just closed.
         foreach (SecretCam secretCamIndex in secretcams)
         {
-            if (secretCamIndex.SeePlayer)
+            if (secretCamIndex.SeePlayer && neighborMOD != modes.STUCK)
             {
                 neighborMOD = modes.FOLLOW;
             }

@@ -36,7 +36,7 @@ public class SpinInput_Tourbillon : MonoBehaviour
 
     void CalculateRotatingSpeed()
     {
-        Vector3 eulerRot = transform.rotation.eulerAngles; //Gets the euler to euler Rot
+        Vector3 eulerRot = tourb.transform.rotation.eulerAngles; //Gets the euler to euler Rot
 
         // Per-frame change in X angle, kept non-negative.
         float deltaAngle = Mathf.Abs(eulerRot.x - previousEuler.x); // Since we dont want negative never we have the lenght of the motion

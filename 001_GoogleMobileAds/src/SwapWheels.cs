@@ -105,12 +105,13 @@ public class SwapWheels : MonoBehaviour {
 			if(child != null)
 				wheel.spokesSpin = child.GetComponent<Renderer>();
 
-			if (effect.standardShader) {
+			if (child != null && effect.standardShader) {
 
 				Color c = child.GetComponent<Renderer>().sharedMaterial.color;
-				c = new Color(c.r, c.b, c.g, 0);
+				c = new Color(c.r, c.g, c.b, 0);
+				child.GetComponent<Renderer>().sharedMaterial.color = c;
 
-			} else {
+			} else if (child != null) {
 
 				child.gameObject.SetActive(false);
 			}
@@ -120,11 +121,11 @@ public class SwapWheels : MonoBehaviour {
 			if(child != null)
 				wheel.rimCenter = child.GetComponent<Renderer>();
 
-			if (effect.standardShader) {
+			if (child != null && effect.standardShader) {
 
 				child.gameObject.SetActive(false);
 
-			} else {
+			} else if (child != null) {
 
 				child.gameObject.SetActive(false);
 			}

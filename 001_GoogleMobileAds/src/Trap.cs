@@ -87,7 +87,8 @@ public class Trap : MonoBehaviour
         if (work == false)
         {
             boxCol.enabled = true;
-            gameObject.AddComponent<Rigidbody>();
+            if (GetComponent<Rigidbody>() == null)
+                gameObject.AddComponent<Rigidbody>();
             myObj.enabled = true;
         }
 

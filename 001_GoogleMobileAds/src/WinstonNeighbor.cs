@@ -110,7 +110,7 @@ public class WinstonNeighbor : MonoBehaviour
         bedCathed = false;
         cupboards = FindObjectsOfType<Cupboard>();
         beds = FindObjectsOfType<Bed>();
-        bedCatch = cathed = endGame = CupboardCatch = false;
+        bedCatch = endGame = CupboardCatch = false;
         timer = 0;
         randCount = Random.Range(0, patrolPoint.Length);
         anim = GetComponent<Animator>();
@@ -123,7 +123,8 @@ public class WinstonNeighbor : MonoBehaviour
         stoppedFollow = false;
         neighborMOD = modes.IDLE;
         Invoke("GetNavMesh", .5f);
-        catchAnim = true;
+        catchAnim = false;
+        cathed = true;
         Invoke("CatchOpener", 4);
         stucked = false;
     }
@@ -191,9 +192,10 @@ public class WinstonNeighbor : MonoBehaviour
         playerDistance = Vector3.Distance(player.transform.position, transform.position); 
         playerHomeDistance = Vector3.Distance(homePoint.transform.position, player.transform.position);
 
-        // Starts a chase within 10 units unless a hit is being recovered from, the player is near
-        // home or in a cupboard, or the player is caught or the game has ended.
-        if (playerDistance < 10 && !hitted && !playeratHome && !player.GetComponent<FpsRaycast>().playerInside && !cathed && !endGame)
+        // Starts a chase within 10 units unless a hit is being recovered from, a trap has just
+        // closed, the player is near home or in a cupboard, or the player is caught or the game
+        // has ended.
+        if (playerDistance < 10 && neighborMOD != modes.STUCK && !hitted && !playeratHome && !player.GetComponent<FpsRaycast>().playerInside && !cathed && !endGame)
         {
             neighborMOD = modes.FOLLOW;
         }
@@ -239,7 +241,7 @@ public class WinstonNeighbor : MonoBehaviour
             {
                 if (cupboard.safe)
                 {
-                    Vector3 lookPos = new Vector3(transform.rotation.x, player.transform.rotation.y, transform.rotation.z);
+                    Vector3 lookPos = new Vector3(player.transform.position.x, transform.position.y, player.transform.position.z);
                     transform.LookAt(lookPos);
                     print("BEN DOĞRU NOKTAYA YÜRÜYORUM");
                     navMesh.destination = cupboard.neighborWaitPoint.position;
@@ -510,7 +512,7 @@ public class WinstonNeighbor : MonoBehaviour
     }
     /// <summary>
     /// catchAnim lets the catch play once, and gameRestart lets GameEnd be scheduled once, one
-    /// second later. Init turns both back on.
+    /// second later. CatchOpener turns both back on.
     /// </summary>
     public void CatchAnim()
     {
