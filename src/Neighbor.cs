@@ -163,16 +163,15 @@ public class Neighbor : MonoBehaviour {
          
          // Trap checks run before the stucked early return, so a trap still marks itself spent
          // even while the neighbour is already stuck.
-         foreach (Trap trapIndex in traps)
+         foreach (Trap trap in traps)
          {
-             if (trapIndex.neighborTrapDistance < 1f && !(trapIndex.gameObject.GetComponent<Trap>().neighborStuck) &&
-                 trapIndex.gameObject.GetComponent<Trap>().work)
+             if (trap.neighborTrapDistance < 1f && !trap.neighborStuck && trap.work)
              {
                  anim.SetTrigger("hit");
                  neighborMOD = modes.STUCK;
                  print("TRAPPED NEIGHBOR");
-                 trapIndex.gameObject.GetComponent<Trap>().neighborStuck = true;
-                 trapIndex.gameObject.GetComponent<Trap>().work = false;
+                 trap.neighborStuck = true;
+                 trap.work = false;
              }
          }
          // While stucked, the agent is held at zero speed and all chase, catch and hide logic is
@@ -215,10 +214,9 @@ public class Neighbor : MonoBehaviour {
             Invoke("endGameAnim", 0.1f);
         }
 
-        // This uses the non-short-circuit & operator, but with bools the result is the same. When
-        // the player is within 23 units of home, the chase ends 2 seconds later through
+        // When the player is within 23 units of home, the chase ends 2 seconds later through
         // STOPFOLLOW. The next frame then clears both flags.
-        if (playerHomeDistance < 23 && !stoppedFollow && !playeratHome & neighborMOD == modes.FOLLOW)
+        if (playerHomeDistance < 23 && !stoppedFollow && !playeratHome && neighborMOD == modes.FOLLOW)
         {
             playeratHome = true;
             neighborMOD = modes.IDLE;
@@ -244,14 +242,14 @@ public class Neighbor : MonoBehaviour {
         {
             cathed = true;
             speed = WALK_SPEED;
-            foreach (Cupboard cupboardIndex in cupboards)
+            foreach (Cupboard cupboard in cupboards)
             {
-                if (cupboardIndex.safe)
+                if (cupboard.safe)
                 {
-                    Vector3 a = new Vector3(player.transform.position.x, transform.position.y, player.transform.position.z);
-                    transform.LookAt(a);
+                    Vector3 lookPos = new Vector3(player.transform.position.x, transform.position.y, player.transform.position.z);
+                    transform.LookAt(lookPos);
                     print("BEN DOĞRU NOKTAYA YÜRÜYORUM");
-                    navMesh.destination = cupboardIndex.neighborWaitPoint.position;
+                    navMesh.destination = cupboard.neighborWaitPoint.position;
                 }
             }
 
@@ -271,12 +269,12 @@ public class Neighbor : MonoBehaviour {
         {
             Invoke("cathedOpener", 5f);
             speed = WALK_SPEED;
-            foreach (Bed bedIndex in beds)
+            foreach (Bed bed in beds)
             {
-                if (bedIndex.hide)
+                if (bed.hide)
                 {
                     bedCathed = true;
-                    navMesh.destination = bedIndex.neighborWaitPos.position;
+                    navMesh.destination = bed.neighborWaitPos.position;
                     Vector3 eRot = new Vector3(6.6f, -91.05f, -8.83f);
                     transform.rotation = Quaternion.Euler(eRot);
                 }
@@ -293,9 +291,9 @@ public class Neighbor : MonoBehaviour {
 
         // Any secret camera that sees the player forces a chase, overriding every give-up rule
         // checked above it in the same frame, but not a trap that has just closed.
-        foreach (SecretCam secretCamIndex in secretcams)
+        foreach (SecretCam secretCam in secretcams)
         {
-            if (secretCamIndex.SeePlayer && neighborMOD != modes.STUCK)
+            if (secretCam.SeePlayer && neighborMOD != modes.STUCK)
             {
                 neighborMOD = modes.FOLLOW;
             }

@@ -152,15 +152,15 @@ public class WinstonNeighbor : MonoBehaviour
             // and both flags flip so it cannot fire again.
             if (trap.neighborTrapDistance < 1)
             {
-                if (!trap.gameObject.GetComponent<Trap>().neighborStuck)
+                if (!trap.neighborStuck)
                 {
-                    if (trap.gameObject.GetComponent<Trap>().work)
+                    if (trap.work)
                     {
                         anim.SetTrigger("hit");
                         neighborMOD = modes.STUCK;
                         print("TRAPPED NEIGHBOR");
-                        trap.gameObject.GetComponent<Trap>().neighborStuck = true;
-                        trap.gameObject.GetComponent<Trap>().work = false;
+                        trap.neighborStuck = true;
+                        trap.work = false;
                     }
                 }
             }
@@ -172,8 +172,8 @@ public class WinstonNeighbor : MonoBehaviour
         {
             // While stucked, the rest of Update is skipped: no movement, chase or catch checks
             // until OpenStucked clears it.
-            speed = 0;
-            navMesh.speed = 0;
+            speed = STOP;
+            navMesh.speed = STOP;
             anim.SetTrigger("idle");
             neighborMOD = modes.IDLE;
             return;
@@ -203,7 +203,7 @@ public class WinstonNeighbor : MonoBehaviour
         // prevents it. cathed and endGame are set together, so this fires once.
         if(playerDistance<2.7f && neighborMOD == modes.FOLLOW && !cathed && !player.GetComponent<FpsRaycast>().playerInside && !player.GetComponent<FpsRaycast>().playerBedHide)
         {
-            speed = 0;
+            speed = STOP;
             cathed = true;
             endGame = true;
             Invoke("endGameAnim", .1f);
@@ -211,11 +211,11 @@ public class WinstonNeighbor : MonoBehaviour
         
         // Within 23 units of homePoint the chase stops. STOPFOLLOW sets stoppedFollow after 2
         // seconds, which clears playeratHome on the next frame.
-        if (playerHomeDistance < 23 && !stoppedFollow && !playeratHome & neighborMOD == modes.FOLLOW)
+        if (playerHomeDistance < 23 && !stoppedFollow && !playeratHome && neighborMOD == modes.FOLLOW)
         {
             playeratHome = true;
             neighborMOD = modes.IDLE;
-            speed = 0;
+            speed = STOP;
             Invoke("STOPFOLLOW", 2);
         }
         else if (stoppedFollow == true)
@@ -271,9 +271,9 @@ public class WinstonNeighbor : MonoBehaviour
                 {
                     bedCathed = true;
                     navMesh.destination = bed.neighborWaitPos.position;
-                    Vector3 lookPos = new Vector3(6.6f, -91.05f, -8.83f);
+                    Vector3 eRot = new Vector3(6.6f, -91.05f, -8.83f);
                     // Fixed facing for the bed search, in Euler degrees.
-                    transform.rotation = Quaternion.Euler(lookPos);
+                    transform.rotation = Quaternion.Euler(eRot);
                 }
             }
             // bedCatch lets CatchAnim2 be scheduled only once per round, 3.54 seconds later.
@@ -289,7 +289,7 @@ public class WinstonNeighbor : MonoBehaviour
         if (neighborMOD == modes.STUCK && stucked == false)
         {
             stucked = true;
-            speed = 0;
+            speed = STOP;
             Invoke("NOSTUCK", 3f);
         }
     }
