@@ -69,7 +69,7 @@ public class MyHousesc : MonoBehaviour
             if (pointUP)
             {
 
-                var obj = col.transform.GetComponent<Collider>().gameObject.GetComponent<Obj>();
+                var obj = col.GetComponent<Obj>();
                 if (obj != null)
                 {
                     pointUP = false;

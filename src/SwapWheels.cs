@@ -174,7 +174,7 @@ public class SwapWheels : MonoBehaviour {
 	/// <summary>
 	/// This swaps w with the previous entry. It does nothing when w is first or not in the list.
 	/// </summary>
-	public void MoveUp(SwapWheels.SwapWheel w) {
+	public void MoveUp(SwapWheel w) {
 
 		int toIndex = wheels.IndexOf(w) - 1;
 		int fromIndex = wheels.IndexOf(w);
@@ -184,7 +184,7 @@ public class SwapWheels : MonoBehaviour {
 			return;
 		}
 
-		SwapWheels.SwapWheel f = wheels[toIndex];
+		SwapWheel f = wheels[toIndex];
 		wheels[toIndex] = wheels[fromIndex];
 		wheels[fromIndex] = f;
 	}
@@ -192,7 +192,7 @@ public class SwapWheels : MonoBehaviour {
 	/// <summary>
 	/// This swaps w with the next entry and does nothing when w is already last.
 	/// </summary>
-	public void MoveDown(SwapWheels.SwapWheel w) {
+	public void MoveDown(SwapWheel w) {
 
 		int toIndex = wheels.IndexOf(w) + 1;
 		int fromIndex = wheels.IndexOf(w);
@@ -202,7 +202,7 @@ public class SwapWheels : MonoBehaviour {
 			return;
 		}
 
-		SwapWheels.SwapWheel f = wheels[toIndex];
+		SwapWheel f = wheels[toIndex];
 		wheels[toIndex] = wheels[fromIndex];
 		wheels[fromIndex] = f;
 	}

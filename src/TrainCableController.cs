@@ -40,7 +40,7 @@ public class TrainCableController: MonoBehaviour
         // The train stays still and silent until all three cables are connected.
         trainAnim.enabled = false;
         trainAnim.GetComponent<AudioSource>().enabled = false;
-        red = (blue = (white = false));
+        red = blue = white = false;
         playerRay = FindObjectOfType<FpsRaycast>();
     }
     

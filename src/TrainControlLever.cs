@@ -6,7 +6,7 @@ public class TrainControlLever : MonoBehaviour
     public FpsRaycast player;
 
     public bool trainGo;
-    FirstPersonController playerDist;
+    FirstPersonController playerController;
     Animator anim;
     public Animator trainAnim;
 
@@ -16,7 +16,7 @@ public class TrainControlLever : MonoBehaviour
     {
         // Distance is measured from the FirstPersonController, while the raycast target comes from
         // the FpsRaycast field.
-        playerDist = FindObjectOfType<FirstPersonController>();
+        playerController = FindObjectOfType<FirstPersonController>();
         anim = GetComponent<Animator>();
         // Power starts on, matching the lever animation.
         trainGo = true;
@@ -25,7 +25,7 @@ public class TrainControlLever : MonoBehaviour
 
     void Update()
     {
-        float distance = Vector3.Distance(transform.position, playerDist.GetComponent<Transform>().position);
+        float distance = Vector3.Distance(transform.position, playerController.transform.position);
 
         if (distance < 5f)
         {

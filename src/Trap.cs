@@ -56,13 +56,13 @@ public class Trap : MonoBehaviour
 
     private void OnTriggerEnter(Collider col)
     {
-        if (col.GetComponent<Collider>().name == "Neighbor")
+        if (col.name == "Neighbor")
         {
             print("NEİGHBORA DOKUNTDUDMNMDMD");
         }
 
         // Work must be true, so a trap already sprung by an Obj cannot catch the player.
-        if (col.GetComponent<Collider>().tag == "Player" && stuck == false && work)
+        if (col.tag == "Player" && stuck == false && work)
         {
             stuck = true;
             anim.SetBool("open", false);

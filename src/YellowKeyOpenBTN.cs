@@ -16,7 +16,7 @@ public class YellowKeyOpenBTN : MonoBehaviour
 
     void Update()
     {
-        float  distance = Vector3.Distance(transform.position, player.GetComponent<Transform>().position);
+        float distance = Vector3.Distance(transform.position, player.transform.position);
 
         // The raycast target is matched by name, so any object sharing this name also counts. The
         // press must come within 4 units of the player.
