@@ -24,7 +24,7 @@ public class MainLanguageManager : MonoBehaviour
     public Text respawnTxt;
     public Text sensivityTxt;
 
-    int languageCount;
+    int languageIndex;
     
     void Start()
     {
@@ -39,12 +39,12 @@ public class MainLanguageManager : MonoBehaviour
     {
         // This reads the same "language" key that the menu writes. Changing the numbering means
         // updating both places, or the labels will show the wrong language.
-        languageCount = PlayerPrefs.GetInt("language");
+        languageIndex = PlayerPrefs.GetInt("language");
         
         
         // The blocks are independent ifs rather than else-ifs, so each one is a plain equality
         // test and at most one of them runs.
-        if (languageCount == 1)
+        if (languageIndex == 1)
         {
             respawnTxt.text = "Respawn";
             skipTxt.text = "Skip";
@@ -61,7 +61,7 @@ public class MainLanguageManager : MonoBehaviour
 
         // Unlike the other blocks, this one sets respawnTxt to its own wording instead of a direct
         // equivalent of "Respawn".
-        if (languageCount == 2)
+        if (languageIndex == 2)
         {
             skipTxt.text = "Geç";
             skipTxt2.text = "Geç";
@@ -76,7 +76,7 @@ public class MainLanguageManager : MonoBehaviour
             sensivityTxt.text = "Hassasiyet";
         }
 
-        if (languageCount == 3)
+        if (languageIndex == 3)
         {
             // The chained assignment gives both skip labels the same string, just as the two
             // separate lines do in the earlier blocks.
@@ -92,7 +92,7 @@ public class MainLanguageManager : MonoBehaviour
             sensivityTxt.text = "чувствительность";
         }
 
-        if (languageCount == 4)
+        if (languageIndex == 4)
         {
             skipTxt.text = skipTxt2.text = "Sprung";
             restartTxt.text = "Neustart";
@@ -106,7 +106,7 @@ public class MainLanguageManager : MonoBehaviour
             sensivityTxt.text = "Empfindlichkeit";
         }
 
-        if (languageCount == 5)
+        if (languageIndex == 5)
         {
             skipTxt.text = skipTxt2.text = "saltare";
             restartTxt.text = "ripartire";
@@ -120,7 +120,7 @@ public class MainLanguageManager : MonoBehaviour
             sensivityTxt.text = "sensibilità";
         }
 
-        if (languageCount == 6)
+        if (languageIndex == 6)
         {
             skipTxt.text = skipTxt2.text = "salto";
             restartTxt.text = "reiniciar";
@@ -134,7 +134,7 @@ public class MainLanguageManager : MonoBehaviour
             sensivityTxt.text = "Sensibilidad";
         }
 
-        if (languageCount == 7)
+        if (languageIndex == 7)
         {
             skipTxt.text = skipTxt2.text = "跳跃";
             restartTxt.text = "重新开始";
@@ -150,7 +150,7 @@ public class MainLanguageManager : MonoBehaviour
 
         // This block reuses several strings from index 7, so changing a label in one of those
         // blocks may need the same change in the other.
-        if (languageCount == 8)
+        if (languageIndex == 8)
         {
             skipTxt.text = skipTxt2.text = "跳躍";
             restartTxt.text = "重新開始";
@@ -164,7 +164,7 @@ public class MainLanguageManager : MonoBehaviour
             sensivityTxt.text = "靈敏度";
         }
 
-        if (languageCount == 9)
+        if (languageIndex == 9)
         {
             skipTxt.text = skipTxt2.text = "スキップ";
             restartTxt.text = "再起動";

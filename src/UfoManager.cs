@@ -62,7 +62,7 @@ public class UfoManager : MonoBehaviour
         AudioManager.Instance.PlaySound(AudioManager.Instance.light);
 
         yield return new WaitForSeconds(2f);
-        //animde belli bir s√ºre bekleme ardhndan spaceship e transaction olma
+        //animde belli bir süre bekleme ardından spaceship e transaction olma
         SceneManager.LoadScene("spaceship");
 
         yield return new WaitForSeconds(3f);
