@@ -136,7 +136,7 @@ public class Trap : MonoBehaviour
                 work = true;
                 timer = 0;
                 transform.position = GameObject.Find("playerlegpoint").transform.position;
-                transform.rotation = Quaternion.Euler(0, 0, 0);
+                transform.rotation = Quaternion.identity;
                 Destroy(gameObject.GetComponent<Rigidbody>());
                 anim.SetBool("open", true);
                 // The solid collider and Obj are switched off after 1.1 s, once the opening
