@@ -29,7 +29,7 @@ public class Neighbor : MonoBehaviour {
     public GameObject player;
     public GameObject homePoint;
 
-    private int randCount;
+    private int randIndex;
 
     private Cupboard[] cupboards;
     private Bed[] beds;
@@ -86,7 +86,7 @@ public class Neighbor : MonoBehaviour {
         endGame = CupboardCatch = bedCatch = cathed = false;
         
         timer = 0;
-        randCount = Random.Range(0, patrolPoint.Length);
+        randIndex = Random.Range(0, patrolPoint.Length);
         anim = GetComponent<Animator>();
         navMesh = GetComponent<NavMeshAgent>();
         // navMesh.speed takes the inspector value, but speed is then replaced with WALK_SPEED.
@@ -120,7 +120,7 @@ public class Neighbor : MonoBehaviour {
         endGame = CupboardCatch = bedCatch = false;
         
         timer = 0;
-        randCount = Random.Range(0, patrolPoint.Length);
+        randIndex = Random.Range(0, patrolPoint.Length);
         anim = GetComponent<Animator>();
         navMesh = GetComponent<NavMeshAgent>();
         navMesh.speed = speed;
@@ -401,7 +401,7 @@ public class Neighbor : MonoBehaviour {
         {
             // Patrol re-targets every frame. Once within 2 units of the point, the neighbour stops
             // and NewPatrol is started exactly once, guarded by callNewPatrol.
-            navMesh.destination = patrolPoint[randCount].position;
+            navMesh.destination = patrolPoint[randIndex].position;
             if (!neighborSounds) 
             {
                 neighborSounds = true;
@@ -410,7 +410,7 @@ public class Neighbor : MonoBehaviour {
                 AudioManager.Instance.audioSource.Stop();
             }
 
-            var distance = Vector3.Distance(transform.position, patrolPoint[randCount].position);
+            var distance = Vector3.Distance(transform.position, patrolPoint[randIndex].position);
             if (distance < 2 && callNewPatrol)
             {
                 speed = STOP;
@@ -431,9 +431,9 @@ public class Neighbor : MonoBehaviour {
 
         while (true)
         {
-            var oldRandCount = randCount;
-            randCount = Random.Range(0, patrolPoint.Length);
-            if (oldRandCount != randCount)
+            var oldRandIndex = randIndex;
+            randIndex = Random.Range(0, patrolPoint.Length);
+            if (oldRandIndex != randIndex)
             {
                 if (Random.value < 0.2f)
                 {

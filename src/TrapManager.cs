@@ -7,14 +7,14 @@ public class TrapManager : MonoBehaviour
 
     public List<Transform> trapPoint;
 
-    int randCount;
+    int randIndex;
     bool spawn;
     bool startSpawn;
     int c;
 
     void Start()
     {
-        randCount = Random.Range(0, trapPoint.Count);
+        randIndex = Random.Range(0, trapPoint.Count);
         startSpawn = true;
     }
 
@@ -39,9 +39,9 @@ public class TrapManager : MonoBehaviour
     {
         if (spawn && trapPoint.Count > 0)
         {
-            Instantiate(trapObj, trapPoint[randCount].position, trapObj.transform.rotation);
-            trapPoint.RemoveAt(randCount);
-            randCount = Random.Range(0, trapPoint.Count);
+            Instantiate(trapObj, trapPoint[randIndex].position, trapObj.transform.rotation);
+            trapPoint.RemoveAt(randIndex);
+            randIndex = Random.Range(0, trapPoint.Count);
             spawn = false;
         }
     }

@@ -17,7 +17,7 @@ public class WinstonNeighbor : MonoBehaviour
     public Transform[] patrolPoint;
     public GameObject player;
     public GameObject homePoint;
-    int randCount;
+    int randIndex;
 
     Cupboard[] cupboards;
     Bed[] beds;
@@ -86,7 +86,7 @@ public class WinstonNeighbor : MonoBehaviour
         timer = 0;
         // The integer Range excludes the upper bound, so this is a valid index. An empty
         // patrolPoint gives 0, and Move would then index out of range.
-        randCount = Random.Range(0, patrolPoint.Length);
+        randIndex = Random.Range(0, patrolPoint.Length);
         anim = GetComponent<Animator>();
         navMesh = GetComponent<UnityEngine.AI.NavMeshAgent>();
         // The agent takes the inspector speed first. speed is then replaced by WALK_SPEED, which
@@ -112,7 +112,7 @@ public class WinstonNeighbor : MonoBehaviour
         beds = FindObjectsOfType<Bed>();
         bedCatch = endGame = CupboardCatch = false;
         timer = 0;
-        randCount = Random.Range(0, patrolPoint.Length);
+        randIndex = Random.Range(0, patrolPoint.Length);
         anim = GetComponent<Animator>();
         navMesh = GetComponent<UnityEngine.AI.NavMeshAgent>();
         navMesh.speed = speed;
@@ -396,7 +396,7 @@ public class WinstonNeighbor : MonoBehaviour
         #region neighborMove
         if (neighborMOD == modes.IDLE)
         {
-            navMesh.destination = patrolPoint[randCount].position;
+            navMesh.destination = patrolPoint[randIndex].position;
             // The first IDLE frame after a chase stops the chase audio.
             if (!neighborSounds)
             {
@@ -405,7 +405,7 @@ public class WinstonNeighbor : MonoBehaviour
                 AudioManager.Instance.audioSource.loop = false;
                 AudioManager.Instance.audioSource.Stop();
             }
-            float distance = Vector3.Distance(transform.position, patrolPoint[randCount].position);
+            float distance = Vector3.Distance(transform.position, patrolPoint[randIndex].position);
             if (distance < 2 && callNewPatrol)
             {
                 speed = STOP;
@@ -425,9 +425,9 @@ public class WinstonNeighbor : MonoBehaviour
         yield return new WaitForSeconds(3f);
         while (true)
         {
-            int oldRandCount = randCount;
-            randCount = Random.Range(0, patrolPoint.Length);
-            if (oldRandCount != randCount)
+            int oldRandIndex = randIndex;
+            randIndex = Random.Range(0, patrolPoint.Length);
+            if (oldRandIndex != randIndex)
             {
                 if (Random.value < 0.2f)
                 {
