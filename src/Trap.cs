@@ -122,7 +122,7 @@ public class Trap : MonoBehaviour
 
         // Only when this trap is the object being carried: a short, weak throw puts it back at the
         // player's legs, re-armed.
-        if (gameObject.GetComponent<Obj>().movingObj == transform.name)
+        if (myObj.movingObj == transform.name)
         {
             if (CnControls.CnInputManager.GetButtonDown("Throw"))
             {
@@ -131,7 +131,7 @@ public class Trap : MonoBehaviour
                 timer += Time.deltaTime;
             }
 
-            if (CnControls.CnInputManager.GetButtonUp("Throw") && gameObject.GetComponent<Obj>().throwForceSAVED < 100f && timer < 1f)
+            if (CnControls.CnInputManager.GetButtonUp("Throw") && myObj.throwForceSAVED < 100f && timer < 1f)
             {
                 work = true;
                 timer = 0;
